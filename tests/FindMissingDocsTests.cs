@@ -14,8 +14,8 @@ public class ComputeErrorsTests : IFilterProvider
 	{
 		Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
 		File.WriteAllText("A.cs", "/// W\npublic partial class Tool { public int Size { get; set; } internal class Hidden { public class Inner { } } public void Skip() { } }");
-		File.WriteAllText("B.cs", "public partial class Tool {\n#if X\npublic void Draw() { }\n#endif\n}\npublic class Gadget { }");
+		File.WriteAllText("B.cs", "using System;\npublic partial class Tool {\n#if X\npublic void Draw(Uri u) { }\n#endif\n}\npublic class Gadget { }");
 		File.WriteAllText("C.cs", "public class Legacy { }");
-		Assert.Equal<DocError>([new("M:Tool.Draw", "B.cs"), new("P:Tool.Size", "A.cs"), new("T:Gadget", "B.cs")], FindMissingDocs.ComputeErrorsForTypesIn(null, ["C.cs"], ["X"], this).OrderBy(error => error.Id));
+		Assert.Equal<DocError>([new("M:Tool.Draw(System.Uri)", "B.cs"), new("P:Tool.Size", "A.cs"), new("T:Gadget", "B.cs")], FindMissingDocs.ComputeErrorsForTypesIn(null, ["C.cs"], ["X"], this).OrderBy(error => error.Id));
 	}
 }

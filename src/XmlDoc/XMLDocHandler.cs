@@ -7,15 +7,14 @@ namespace Unity.XmlDoc
 {
 	public record CompilationParameters(string RootPath, string[] ExcludedPaths, string[] Defines, string[] References, bool AllowUnsafe);
 
-	/// <summary>An undocumented type or member and its file</summary>
 	public record DocError(string Id, string Path);
 
-	/// <summary>Finds undocumented public types and members</summary>
 	public class XMLDocHandler(CompilationParameters parameters, IFilterProvider filter)
 	{
 		readonly CSharpCompilation compilation = CSharpCompilation.Create("Docs", Directory.GetFiles(parameters.RootPath, "*.cs", SearchOption.AllDirectories)
 			.Where(file => !parameters.ExcludedPaths.Any(path => Path.GetFullPath(file).StartsWith(Path.GetFullPath(Path.Combine(parameters.RootPath, path)))))
-			.Select(file => CSharpSyntaxTree.ParseText(File.ReadAllText(file), new CSharpParseOptions(preprocessorSymbols: parameters.Defines), Path.GetRelativePath(parameters.RootPath, file))));
+			.Select(file => CSharpSyntaxTree.ParseText(File.ReadAllText(file), new CSharpParseOptions(preprocessorSymbols: parameters.Defines), Path.GetRelativePath(parameters.RootPath, file))),
+			Directory.GetFiles(Path.GetDirectoryName(typeof(object).Assembly.Location), "*.dll").Concat(parameters.References).Select(path => MetadataReference.CreateFromFile(path)));
 
 		bool Counts(ISymbol symbol) => symbol.DeclaredAccessibility is Accessibility.Public or Accessibility.Protected or Accessibility.ProtectedOrInternal
 			&& !symbol.IsImplicitlyDeclared && filter.Include(symbol.GetDocumentationCommentId()) && (symbol.ContainingType == null || Counts(symbol.ContainingType));

@@ -1,6 +1,5 @@
 namespace Unity.XmlDoc.Filter.Common
 {
-	/// <summary>Picks the documentation ids to check</summary>
 	public interface IFilterProvider
 	{
 		bool Include(string id);
